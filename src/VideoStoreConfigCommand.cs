@@ -86,4 +86,33 @@ namespace VideoStoreConfig
         }
 
     }
+
+	public class StoreServerStratetyConfig : UserControl
+	{
+		public ListView ListView = new ListView();
+
+		public StoreServerStratetyConfig()
+		{
+			Dock = DockStyle.Fill;
+		}
+
+		public Device CurrentStoreServer
+		{
+			get { return null; }
+		}
+	}
+
+	public class StoreViewContent : StoreServerStratetyConfig, ICSharpCode.SharpDevelop.Gui.IViewContent
+	{
+		public ICSharpCode.SharpDevelop.Gui.Workbench WorkbenchWindow { get; set; }
+	}
+
+	public class VideoStoreConfigForm : Form
+	{
+		public bool isShowContextMenu = true;
+
+		public VideoStoreConfigForm(VideoStoreConfigPropertyBag bag)
+		{
+		}
+	}
 }
