@@ -89,16 +89,24 @@ namespace VideoStoreConfig
 
 	public class StoreServerStratetyConfig : UserControl
 	{
-		public ListView ListView = new ListView();
+		private ComboBox cmbStoreServer = new ComboBox { Dock = DockStyle.Top, DataSource = DeviceProxy.StoreServers, DisplayMember = "ID" };
+		public ListView ListView = new ListView { Dock = DockStyle.Fill, ContextMenuStrip = new ContextMenuStrip() };
 
 		public StoreServerStratetyConfig()
 		{
 			Dock = DockStyle.Fill;
+			foreach (CameraDevice camera in DeviceProxy.Cameras)
+			{
+				ListView.Items.Add(new ListViewItem(camera.ID) { Tag = camera });
+			}
+			ListView.ContextMenuStrip.Items.Add("指定存储服务器", null, delegate { new VideoStoreServerConfig { Owner = this }.Run(); });
+			Controls.Add(ListView);
+			Controls.Add(cmbStoreServer);
 		}
 
 		public Device CurrentStoreServer
 		{
-			get { return null; }
+			get { return cmbStoreServer.SelectedItem as Device; }
 		}
 	}
 
@@ -113,6 +121,7 @@ namespace VideoStoreConfig
 
 		public VideoStoreConfigForm(VideoStoreConfigPropertyBag bag)
 		{
+			Controls.Add(new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = bag.StoreConfig });
 		}
 	}
 }
