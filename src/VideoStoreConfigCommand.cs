@@ -48,10 +48,12 @@ namespace VideoStoreConfig
 					catch(Exception exception)
 					{
 						ICSharpCode.Core.LoggingService.Error(exception);
+						ICSharpCode.Core.MessageService.ShowMessage(exception.Message);
 					}
 					VideoStoreConfigForm frmSearcher = new VideoStoreConfigForm(EquipmentStoreConfig);
 					frmSearcher.isShowContextMenu = false;
 					frmSearcher.ShowDialog();
+					frmSearcher.Dispose();
 				}
 				catch (Exception exception)
 				{
