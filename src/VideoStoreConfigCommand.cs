@@ -50,10 +50,10 @@ namespace VideoStoreConfig
 						ICSharpCode.Core.LoggingService.Error(exception);
 						ICSharpCode.Core.MessageService.ShowMessage(exception.Message);
 					}
-					VideoStoreConfigForm frmSearcher = new VideoStoreConfigForm(EquipmentStoreConfig);
-					frmSearcher.isShowContextMenu = false;
-					frmSearcher.ShowDialog();
-					frmSearcher.Dispose();
+					VideoStoreConfigForm frmStoreConfig = new VideoStoreConfigForm(EquipmentStoreConfig);
+					frmStoreConfig.isShowContextMenu = false;
+					frmStoreConfig.ShowDialog();
+					frmStoreConfig.Dispose();
 				}
 				catch (Exception exception)
 				{
